@@ -4,13 +4,14 @@ using System.Diagnostics;
 class Restarter
 {
     /// <summary>
-    /// Starts the emulator, waits for it to exit, then starts it again. Each restart happens one
-    /// call deeper, so this method never returns.
+    /// Starts the emulator, waits for it to exit, then starts it again. Each restart goes back to
+    /// the top of the try block, so this method never returns.
     /// </summary>
     static void renneNixRestarter()
     {
         try
         {
+        restart:
             // Any exception in the try block, including one from these window-size settings, leads
             // to the file-not-found message.
             Console.WindowWidth = 90;
@@ -21,6 +22,7 @@ class Restarter
             // Blocks until the emulator exits, so the restart line is stamped at exit time, not at
             // start time.
             Emulator.WaitForExit();
+            Emulator.Dispose();
             Console.ForegroundColor = ConsoleColor.Gray;
             Console.Write("[");
             Console.Write(DateTime.Now.ToString() + "] ");
@@ -30,9 +32,9 @@ class Restarter
             Console.Write("renneNix Emulator fechou, reiniciando...");
             Console.ForegroundColor = ConsoleColor.Gray;
             Console.Beep();
-            // Calling itself restarts the process. A successful start never falls through to the
-            // loop below at this level.
-            renneNixRestarter();
+            // Going back to the top restarts the process, with no deeper call. A successful start
+            // never falls through to the loop below.
+            goto restart;
         }
         catch
         {

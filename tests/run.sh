@@ -11,12 +11,13 @@ check() { # name, then the command that must succeed
   if "${@:2}"; then passed=$((passed + 1)); echo "ok: $1"; else failed=$((failed + 1)); echo "FAIL: $1"; fi
 }
 run() { # folder, output file; the exit code is written beside the output
-  (cd "$1" && TERM=dumb timeout 3 mono "$exe" < /dev/null > "$2" 2>&1; echo $? > "$2.rc")
+  # A small stack, so that a restart that goes one call deeper each time overflows within the run.
+  (ulimit -s 64; cd "$1" && TERM=dumb timeout 3 mono "$exe" < /dev/null > "$2" 2>&1; echo $? > "$2.rc")
 }
 
 started() { grep -A1 -F 'Emulator encontrado!' "$tmp/stub.txt" | tail -n 1 | grep -qxF 'renneNix Emulator (stand-in) iniciado.'; }
-restarted() { # at least twice: it goes on restarting
-  [ "$(grep -cE '^\[.+\] renneNix Emulator fechou, reiniciando\.\.\.renneNix Emulator \(stand-in\) iniciado\.$' "$tmp/stub.txt")" -ge 2 ]
+restarted() { # at least twice, and it is still running when the timeout stops it
+  [ "$(cat "$tmp/stub.txt.rc")" = 124 ] && [ "$(grep -cE '^\[.+\] renneNix Emulator fechou, reiniciando\.\.\.renneNix Emulator \(stand-in\) iniciado\.$' "$tmp/stub.txt")" -ge 2 ]
 }
 not_found() {
   grep -qF 'Restarter for renneNixEMU' "$tmp/empty.txt" && [ "$(cat "$tmp/empty.txt.rc")" = 124 ] &&
